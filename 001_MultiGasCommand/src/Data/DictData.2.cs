@@ -1,0 +1,18 @@
+using MultiGas.Command.Model;
+using System.Collections.Generic;
+
+namespace MultiGas.Command.Data
+{
+    public class DictData : IData
+    {
+        public List<DictItem> ItemList { get; set; }
+
+        /// <summary>
+        /// Parsing is delegated entirely to the shared DictItemManager instance.
+        /// </summary>
+        public DictData(byte[] data)
+        {
+            ItemList = DictItemManager.Instance.ConvertToDict(data);
+        }
+    }
+}
