@@ -1,3 +1,4 @@
+using MultiGas.Common;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -185,6 +185,7 @@ namespace MultiGas.Command
                     UsbHidDevice.Instance.OpenDevice(int.Parse(vid, NumberStyles.HexNumber), int.Parse(pid, NumberStyles.HexNumber));
                 //发送重启命令
                 UsbHidDevice.Instance.SendMessage(new RestartDevice());
+                return true;
             }
             return false;
         }
@@ -202,6 +203,7 @@ namespace MultiGas.Command
                 //发送写时间命令
                 var dict = DictItemManager.Instance.CreateDict(0x157E, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                 UsbHidDevice.Instance.SendMessage(new WriteDict(dict));
+                return true;
             }
             return false;
         }
@@ -217,6 +219,7 @@ namespace MultiGas.Command
                 var item = DictItemManager.Instance.CreateDict(0x1588, "0");
 
                 UsbHidDevice.Instance.SendMessage(new WriteDict(item));
+                return true;
             }
 
             return false;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Security.Cryptography;
 
 namespace MultiGas.Common
 {
@@ -11,7 +12,7 @@ namespace MultiGas.Common
         /// </summary>
         /// <param name="data"></param>
         /// <returns></returns>
-        public static string ToHex(this List<byte> data, bool addSpace = true)
+        public static string ToHexStr(this IEnumerable<byte> data, bool addSpace = true)
         {
             var result = data.Select(d => d.ToString("X2")).ToList();
             return string.Join(addSpace ? " " : "", result);
@@ -22,7 +23,7 @@ namespace MultiGas.Common
         /// </summary>
         /// <param name="source"></param>
         /// <returns></returns>
-        public static byte[] ToBytes(this string source)
+        public static byte[] ToHexBytes(this string source)
         {
             try
             {
@@ -52,6 +53,23 @@ namespace MultiGas.Common
             if (offset + 1 >= data.Length)
                 return 0;
             return (short)((data[offset] << 8) | (data[offset + 1]));
+        }
+
+        /// <summary>
+        /// 计算MD5
+        /// </summary>
+        public static byte[] ComputeMd5(this byte[] data)
+        {
+            using (MD5 md5 = MD5.Create())
+                return md5.ComputeHash(data);
+        }
+
+        /// <summary>
+        /// 在末尾追加数据的MD5
+        /// </summary>
+        public static void AppendMd5(this List<byte> data)
+        {
+            data.AddRange(data.ToArray().ComputeMd5());
         }
     }
 }

@@ -17,6 +17,8 @@ namespace MultiGas.Command.Model
         //8位字符串
         UTF08 = 4,
         //4位无符号整数（时间戳）
-        UL32TimeStamp=5
+        UL32TimeStamp=5,
+        //BCD码
+        BCD = 6
     }
 }

@@ -1,3 +1,4 @@
+using MultiGas.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,7 +9,7 @@ namespace MultiGas.Command.Model
     /// <summary>
     /// 设备字典服务
     /// </summary>
-    public class DictItemManager
+    public partial class DictItemManager
     {
 
         /// <summary>
@@ -143,6 +144,7 @@ namespace MultiGas.Command.Model
                     // past their value.
                     if (item != null)
                     {
+                        item.ReadOnly = item.ReadOnly || (ReadOnlyDictId != null && ReadOnlyDictId.Contains(dictId.ToString()));
                         switch (item.DataType)
                         {
                             case DataTypes.UTF08:
@@ -159,6 +161,13 @@ namespace MultiGas.Command.Model
                                 break;
                             case DataTypes.UL32:
                                 item.DictValue = BitConverter.ToInt32(dictValue, 0).ToString();
+                                // 一些特殊的字典转化
+                                if (FormatDictId != null && FormatDictId.Exists(f => f.ContainsKey("dictId") && f["dictId"] == dictId.ToString()))
+                                {
+                                    var formatDict= FormatDictId.Find(f => f["dictId"] == dictId.ToString());
+                                    if (formatDict.ContainsKey("formatType") && formatDict["formatType"] == "date")
+                                        item.DictValue = new DateTime(1970, 1, 1).AddSeconds(Convert.ToInt32(item.DictValue)).ToString("yyyy-MM-dd HH:mm:ss");
+                                }
                                 break;
                             case DataTypes.UL32TimeStamp:
                                 int ts = BitConverter.ToInt32(dictValue, 0);
@@ -168,6 +177,15 @@ namespace MultiGas.Command.Model
                                 break;
                             case DataTypes.FT32:
                                 item.DictValue = BitConverter.ToSingle(dictValue, 0).ToString();
+                                break;
+                            case DataTypes.BCD:
+                                Array.Reverse(dictValue);
+                                string str= dictValue.ToHexStr(false);
+                                int bcd;
+                                if (int.TryParse(str, out bcd))
+                                    item.DictValue = bcd.ToString().PadLeft(8, '0');
+                                else
+                                    item.DictValue = str;
                                 break;
                         }
 
@@ -259,6 +277,10 @@ namespace MultiGas.Command.Model
                             break;
                         case DataTypes.FT32:
                             dictValue = BitConverter.GetBytes(Convert.ToSingle(item.DictValue));
+                            break;
+                        case DataTypes.BCD:
+                            dictValue = item.DictValue.ToHexBytes();
+                            Array.Reverse(dictValue);
                             break;
                     }
 

@@ -1,3 +1,4 @@
+using MultiGas.Common;
 using System;
 
 namespace MultiGas.Command.Model
@@ -6,7 +7,7 @@ namespace MultiGas.Command.Model
     /// One stored measurement record decoded from a 13-byte slice: 4-byte time, record/event byte,
     /// device byte, state, address, deposit/precision byte, 4-byte float value.
     /// </summary>
-    public class StoreDataItem
+    public partial class StoreDataItem
     {
         public DateTime RecordTime
         {

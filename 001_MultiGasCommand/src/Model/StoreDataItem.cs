@@ -6,7 +6,7 @@ using System.Text;
 
 namespace MultiGas.Command.Model
 {
-    public class StoreDataItem
+    public partial class StoreDataItem
     {
         public int AnalogType { get; set; } = 1;
 

@@ -229,7 +229,7 @@ namespace MultiGas.UserControls
             {
                 switch (dictItem.DataType)
                 {
-                    case DataTypes.Byte:
+                    case DataTypes.UB08:
                         try
                         {
                             // Base-10 conversion; negative text or text over 255 throws, so it is
@@ -249,7 +249,7 @@ namespace MultiGas.UserControls
                             lbInfo.Text = "输入格式错误";
                             return false;
                         }
-                    case DataTypes.Short:
+                    case DataTypes.US16:
                         try
                         {
                             // Text outside the short range, e.g. "40000", overflows and lands in
@@ -269,7 +269,7 @@ namespace MultiGas.UserControls
                             lbInfo.Text = "输入格式错误";
                             return false;
                         }
-                    case DataTypes.Int:
+                    case DataTypes.UL32:
                         try
                         {
                             var iValue = Convert.ToInt32(txtDictValue.Text);
@@ -288,7 +288,7 @@ namespace MultiGas.UserControls
                             return false;
                         }
 
-                    case DataTypes.Float:
+                    case DataTypes.FT32:
 
                         try
                         {
@@ -311,7 +311,7 @@ namespace MultiGas.UserControls
                         }
 
 
-                    case DataTypes.String:
+                    case DataTypes.UTF08:
                         try
                         {
                             // This case fails only when getting the gb2312 encoding or encoding
@@ -325,7 +325,7 @@ namespace MultiGas.UserControls
                             return false;
                         }
 
-                    case DataTypes.DateTime:
+                    case DataTypes.UL32TimeStamp:
                         try
                         {
                             // DateTime.Parse uses the current culture; on success the earlier
