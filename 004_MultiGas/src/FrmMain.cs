@@ -75,6 +75,8 @@ namespace MultiGas
 
         private void btnReadDict_Click(object sender, EventArgs e)
         {
+            // 参数行在隐藏的页上时按不可见的编辑框取值
+            tabMain.SelectedTab = tabDict;
             if (CheckDevice())
                 DeviceManager.Instance.ReadDeviceDict(dictIds.ToArray());
         }
@@ -94,6 +96,7 @@ namespace MultiGas
 
         private void btnWriteDict_Click(object sender, EventArgs e)
         {
+            tabMain.SelectedTab = tabDict;
             // 只读行的勾选框不显示，不写入
             var rows = DictCtrls.Where(c => c.Selected && !c.DictItem.ReadOnly).ToList();
             if (rows.Count(c => !c.Verify()) > 0 || !CheckDevice())
