@@ -24,7 +24,7 @@ namespace HidLibrary
 
         public static IEnumerable<HidDevice> Enumerate(int vendorId, int productId)
         {
-            return Enumerate().Where(d => vendorId == Detector.VendorId && productId == Detector.ProductId);
+            return vendorId == Detector.VendorId && productId == Detector.ProductId ? Enumerate() : new HidDevice[0];
         }
     }
 
