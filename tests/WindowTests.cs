@@ -1,3 +1,4 @@
+using iTextSharp.text.pdf;
 using MultiGas.Common;
 using MultiGas.UserControls;
 using System;
@@ -184,7 +185,7 @@ namespace MultiGas.Tests
             Assert.StartsWith("软件版本:121\t硬件版本:10\r\n", text);
             Assert.Contains("2026-12-01 08:20:00\t\t温度水分\t\t温度水分-温度\t\t1\t\t25.3", text);
             Assert.True(new FileInfo(Path.Combine(dir, "a.pdf")).Length > 1000);
-            var font = iTextSharp.text.pdf.BaseFont.CreateFont(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "simhei.ttf"), iTextSharp.text.pdf.BaseFont.IDENTITY_H, false);
+            var font = BaseFont.CreateFont(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "simhei.ttf"), BaseFont.IDENTITY_H, false);
             Assert.True(font.CharExists('0') && font.CharExists('P'));
             Assert.Equal("导出失败", Export.ExportTXT(form.dgvRecords, form.ExportHeaders(), Path.Combine(dir, "none", "a.txt")));
             Assert.Equal("导出失败", Export.ExportPDF(form.dgvRecords, form.ExportHeaders(), Path.Combine(dir, "none", "a.pdf")));
