@@ -1,3 +1,4 @@
+using MultiGas.Command.Data;
 using MultiGas.Command.Model;
 using System;
 using System.Collections.Generic;
@@ -105,6 +106,21 @@ namespace MultiGas.Tests
             {
                 DictItemManager.version = version;
             }
+        }
+
+        [Fact]
+        public void ConfigItemsKeepTheirReferenceThroughSaveAndLoad()
+        {
+            var item = new ConfigItem { NodeId = 7, AnalogType = 1, FactorName = "露点", FactorUnit = "℃", ReferNodeId = 3, ReferAnalogType = 2, Script = "return x" };
+            var info = new ConfigInfo { ProductType = "1002" };
+            info.ConfigItems.Add(item);
+            ConfigInfo loaded;
+            Assert.True(ConfigInfo.Deserialize(info.Serialize(), out loaded));
+            var back = loaded.ConfigItems.Single();
+            Assert.Equal(new object[] { 3, (byte)2, "return x" }, new object[] { back.ReferNodeId, back.ReferAnalogType, back.Script });
+            Assert.True(back.IsEquals(item) && item.Clone().IsEquals(item));
+            back.FactorUnit = "%";
+            Assert.False(back.IsEquals(item));
         }
     }
 }

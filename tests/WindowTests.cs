@@ -1,9 +1,12 @@
 using iTextSharp.text.pdf;
+using MultiGas.Command.Model;
 using MultiGas.Common;
 using MultiGas.UserControls;
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -159,7 +162,7 @@ namespace MultiGas.Tests
         {
             string page = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "html", "historyChart_temp.html");
             File.Delete(page);
-            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            Environment.CurrentDirectory = Path.GetTempPath();
             form.btnReadStore.PerformClick();
             Assert.True(UserControls.DlgSplash.Instance.Visible);
             Assert.True(Detector.Until(() => form.dgvRecords.Rows.Count == 8));
@@ -168,6 +171,12 @@ namespace MultiGas.Tests
             Assert.Equal(new[] { "2026-12-01 08:00:00", "温度水分", "温度水分-水分", "1", "21.5", "记录数据", "无", "在线" }, first);
             Assert.Equal("发生报警", form.dgvRecords.Rows[7].Cells[5].Value);
             Assert.Contains("seriesOptions[2] = { name: '电导率 地址-2', data: [[1796140800000,1.2],[1796141400000,1.25]]", File.ReadAllText(page));
+            form.curveCtrl.LoadHistory(new List<StoreDataItem>
+            {
+                new StoreDataItem { DeviceId = 8, DepositId = 1, ModbusAddr = "15", TimeStamp = 1796140800 },
+                new StoreDataItem { DeviceId = 8, DepositId = 11, ModbusAddr = "5", TimeStamp = 1796140800 }
+            });
+            Assert.Contains("seriesOptions[1]", File.ReadAllText(page));
         }
 
         [Fact]
@@ -187,8 +196,46 @@ namespace MultiGas.Tests
             Assert.True(new FileInfo(Path.Combine(dir, "a.pdf")).Length > 1000);
             var font = BaseFont.CreateFont(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "simhei.ttf"), BaseFont.IDENTITY_H, false);
             Assert.True(font.CharExists('0') && font.CharExists('P'));
+            Func<int, int> texts = pairs =>
+            {
+                Export.ExportPDF(form.dgvRecords, form.ExportHeaders().Take(pairs).ToList(), Path.Combine(dir, "b.pdf"));
+                return Encoding.ASCII.GetString(new PdfReader(Path.Combine(dir, "b.pdf")).GetPageContent(1)).Split(new[] { "Tj" }, StringSplitOptions.None).Length;
+            };
+            Assert.Equal(texts(3) + 2, texts(4));
             Assert.Equal("导出失败", Export.ExportTXT(form.dgvRecords, form.ExportHeaders(), Path.Combine(dir, "none", "a.txt")));
             Assert.Equal("导出失败", Export.ExportPDF(form.dgvRecords, form.ExportHeaders(), Path.Combine(dir, "none", "a.pdf")));
+        }
+
+        [Fact]
+        public void RowsKeepTheirFormatAndAnUnmatchedChoice()
+        {
+            var alarm = new DictCtrl(new DictItem { DictId = 5017, DictValue = "0" });
+            var choice = new DictCtrl(new DictItem { DictId = 0x1001, DictValue = "5", ValueDescription = new Dictionary<string, string> { { "开启", "1" }, { "关闭", "0" } } });
+            form.flpDict.Controls.Add(alarm);
+            form.flpDict.Controls.Add(choice);
+            alarm.DictConfig = new DictConfig { DictId = 5017, DictValue = "0" };
+            Assert.Equal("正常", alarm.Controls["txtDictValue"].Text);
+            Assert.False(((CheckBox)alarm.Controls["chkWriteDict"]).Checked);
+            Assert.Equal("5", choice.DictConfig.DictValue);
+        }
+
+        [Fact]
+        public void OverlaysEnableAgainOnlyWhatTheyDisabled()
+        {
+            var on = new Button();
+            var off = new Button { Enabled = false };
+            var panel = new Panel();
+            panel.Controls.AddRange(new Control[] { on, off });
+            form.Controls.Add(panel);
+            UserControls.DlgSplash.Instance.Holder = panel;
+            UserControls.DlgSplash.Instance.ShowSplash();
+            Assert.False(on.Enabled);
+            UserControls.DlgSplash.Instance.HideSplash();
+            Assert.True(on.Enabled && !off.Enabled);
+            Splash.Instance.Holder = panel;
+            Splash.Instance.ShowSplash();
+            Splash.Instance.HideSplash();
+            Assert.True(on.Enabled && !off.Enabled);
         }
     }
 }

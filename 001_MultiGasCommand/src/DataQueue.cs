@@ -1,5 +1,6 @@
 using MultiGas.Common;
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Threading;
@@ -44,7 +45,7 @@ namespace MultiGas.Command
         }
 
         //类
-        private Queue<byte[]> queue = new Queue<byte[]>();
+        private ConcurrentQueue<byte[]> queue = new ConcurrentQueue<byte[]>();
 
         private int cnt = 0;
 
@@ -84,7 +85,7 @@ namespace MultiGas.Command
                         // the loop moves on to the next packet.
                         try
                         {
-                            var item = queue.Dequeue();
+                            queue.TryDequeue(out var item);
                             if (item != null)
                             {
                                 var res = DataResolver.Resolver(item);
@@ -115,8 +116,9 @@ namespace MultiGas.Command
                         }
                     }
                     // Cleared only after the queue is seen empty, so the next Enqueue can start a
-                    // new worker.
+                    // new worker; a packet enqueued before the flag was cleared starts one here.
                     Interlocked.Exchange(ref dequeueFlag, 0);
+                    if (queue.Count > 0) Dequeue();
                 }).Start();
         }
     }

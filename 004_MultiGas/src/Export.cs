@@ -189,14 +189,14 @@ namespace MultiGas
                 BaseFont bf;
                 try
                 {
-                    // SimHei is tried beside the executable first, then in a Fonts folder under
-                    // the system directory. IDENTITY_H allows Chinese text. If both fail, the
-                    // outer catch returns failure.
+                    // SimHei is tried beside the executable first, then in the system Fonts
+                    // folder. IDENTITY_H allows Chinese text. If both fail, the outer catch
+                    // returns failure.
                     bf = BaseFont.CreateFont(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory,  "simhei.ttf"), BaseFont.IDENTITY_H, false);
                 }
                 catch
                 {
-                    bf = BaseFont.CreateFont(System.IO.Path.Combine(Environment.SystemDirectory, "Fonts", "simhei.ttf"), BaseFont.IDENTITY_H, false);
+                    bf = BaseFont.CreateFont(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Fonts), "simhei.ttf"), BaseFont.IDENTITY_H, false);
                 }
                 Font f = new Font(bf);
                 f.Size = 6;
@@ -222,6 +222,8 @@ namespace MultiGas
                         tHeader.AddCell(new PdfPCell(new Phrase( kv.Key, f)));
                         tHeader.AddCell(new PdfPCell(new Phrase(kv.Value, f)));
                     }
+                    // Fills a last row of fewer than three pairs, which would otherwise be left out.
+                    tHeader.CompleteRow();
                     doc.Add(tHeader);
                     doc.Add(new Paragraph("\r\n"));
 

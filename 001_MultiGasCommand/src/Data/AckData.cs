@@ -12,10 +12,10 @@ namespace MultiGas.Command.Data
             try
             {
                 byte len = data[3];
-                int count = Convert.ToInt32(len.ToString(), 16);
+                int count = len;
                 for (int i = 0; i < count; i++)
                 {
-                    byte[] bytes = new byte[] { data[3 + i + 2], data[3 + i + 1] };
+                    byte[] bytes = new byte[] { data[3 + 2 * i + 2], data[3 + 2 * i + 1] };
                     SuccessDictIds.Add(BitConverter.ToInt16(bytes, 0));
                 }
             }

@@ -26,7 +26,8 @@ namespace MultiGas.Command.Data
 
         public bool IsEquals(ConfigItem obj)
         {
-            return obj.GetHashCode() == GetHashCode();
+            return obj.Id == Id && obj.FactorName == FactorName && obj.FactorUnit == FactorUnit
+                && obj.ReferNodeId == ReferNodeId && obj.ReferAnalogType == ReferAnalogType && obj.Script == Script;
         }
 
         public ConfigItem Clone()
@@ -36,7 +37,10 @@ namespace MultiGas.Command.Data
                 NodeId = this.NodeId,
                 AnalogType = this.AnalogType,
                 FactorName = this.FactorName,
-                FactorUnit = this.FactorUnit
+                FactorUnit = this.FactorUnit,
+                ReferNodeId = this.ReferNodeId,
+                ReferAnalogType = this.ReferAnalogType,
+                Script = this.Script
             };
         }
 
@@ -54,6 +58,11 @@ namespace MultiGas.Command.Data
             cccc.AddRange(FactorNameByte);
             cccc.AddRange(FactorUnitLenBytes);
             cccc.AddRange(FactorUnitByte);
+            byte[] ScriptByte = Encoding.UTF8.GetBytes(Script);
+            cccc.AddRange(BitConverter.GetBytes(ReferNodeId));
+            cccc.Add(ReferAnalogType);
+            cccc.AddRange(BitConverter.GetBytes(ScriptByte.Length));
+            cccc.AddRange(ScriptByte);
             byte[] configItemLen = BitConverter.GetBytes(cccc.Count);
             List<byte> caonima = new List<byte>();
             caonima.AddRange(configItemLen);

@@ -24,6 +24,8 @@ namespace MultiGas.Command.Data
                     if(Common.AppLog.IsEnVer)
                         typeStr += "_en";
                     string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Device Types", typeStr + ".cif");
+                    Directory.CreateDirectory(Path.GetDirectoryName(path));
+                    DeviceConfigItem = null;
                     if (File.Exists(path))
                     {
                         ConfigInfo configInfo;
@@ -66,6 +68,7 @@ namespace MultiGas.Command.Data
                 }
                 catch (Exception ex)
                 {
+                    Common.AppLog.Write("DeviceData," + ex.Message);
                     _DeviceType = value;
                 }
             }

@@ -127,7 +127,7 @@ namespace MultiGas.Command.Model
             }
             if (DeviceData.DeviceConfigItem != null && DeviceData.DeviceConfigItem.Any(d => d.ReferNodeId == item.DeviceId))
             {
-                var tmp = new List<StoreDataItem>();
+                var tmp = virtualItem ?? new List<StoreDataItem>();
                 var items = DeviceData.DeviceConfigItem.FindAll(d => d.ReferNodeId == item.DeviceId);
                 items.ForEach(d  =>
                 {

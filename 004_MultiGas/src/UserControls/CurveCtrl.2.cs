@@ -16,10 +16,15 @@ namespace MultiGas.UserControls
 
         public void DrawReportCauve(List<StoreDataItem> storeDataItemList)
         {
-            // Null or empty input returns early and leaves the previous plot on screen.
-            if (storeDataItemList == null || storeDataItemList.Count <= 0) return;
+            // Null or empty input clears the previous plot and returns early.
+            if (storeDataItemList == null || storeDataItemList.Count <= 0)
+            {
+                this.zedGraphControl1.GraphPane.CurveList.Clear();
+                this.zedGraphControl1.Invalidate();
+                return;
+            }
 
-            // Any exception is swallowed, which can leave a partly built chart.
+            // Any exception is logged, and the chart may be left partly built.
             try
             {
                 DateTime min = storeDataItemList.Min(a => a.RecordTime);
@@ -95,8 +100,9 @@ namespace MultiGas.UserControls
                 this.zedGraphControl1.Invalidate();
                 this.zedGraphControl1.Refresh();
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                MultiGas.Common.AppLog.Write("CurveCtrl," + e.Message);
             }
         }
 

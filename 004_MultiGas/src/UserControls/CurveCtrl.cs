@@ -10,6 +10,7 @@ using MultiGas.Command.Model;
 using MultiGas.Common;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -44,11 +45,10 @@ namespace MultiGas.UserControls
                 }
                 lbNoData.Hide();
                 webbrowser.Show();
-                // The template is read from the process working directory, while the page is
-                // written under the application base directory; the two match only when the
-                // working directory is the base directory.
-                var sPath = System.Environment.CurrentDirectory;
-                string sContent = File.ReadAllText(sPath + "\\HtmlText.txt", Encoding.UTF8);
+                // The template is read from, and the page written under, the application base
+                // directory, whatever the working directory.
+                var sPath = AppDomain.CurrentDomain.BaseDirectory;
+                string sContent = File.ReadAllText(Path.Combine(sPath, "HtmlText.txt"), Encoding.UTF8);
                 var itemMin = list.Min(a => a.RecordTime);
                 var itemMax = list.Max(a => a.RecordTime);
                 string seriesTag = "";
@@ -56,8 +56,8 @@ namespace MultiGas.UserControls
                 foreach (var tmp in list)
                 {
                     // Readings share a series when DeviceId, DepositId and ModbusAddr match, e.g.
-                    // device 3, deposit 1 and address 5 give the key "3_15".
-                    string key = tmp.DeviceId.ToString() + "_" + tmp.DepositId.ToString() + tmp.ModbusAddr;
+                    // device 3, deposit 1 and address 5 give the key "3_1_5".
+                    string key = tmp.DeviceId.ToString() + "_" + tmp.DepositId.ToString() + "_" + tmp.ModbusAddr;
                     if (dic.ContainsKey(key))
                         dic[key].Add(tmp);
                     else
@@ -77,12 +77,12 @@ namespace MultiGas.UserControls
                         // 621355968000000000 is the tick count of that date and one millisecond is
                         // 10000 ticks, e.g. a reading at 1970-01-01 00:00 UTC gives 28800000.
                         string dateTime = ((aa.RecordTime.ToUniversalTime().AddHours(8).Ticks - 621355968000000000) / 10000).ToString();
-                        dataContent += "[" + dateTime + "," + aa.DataValue.ToString() + "],";
+                        dataContent += "[" + dateTime + "," + aa.DataValue.ToString(CultureInfo.InvariantCulture) + "],";
                     }
                     // Drops the trailing comma so the data array is valid, e.g. "[1,2],[3,4],"
                     // becomes "[1,2],[3,4]".
                     if (dataContent.Length > 0) dataContent = dataContent.Remove(dataContent.Length - 1, 1);
-                    seriesTag += "seriesOptions[" + i + "] = { name: '" + sName + "', data: [" + dataContent + "],type:'spline'};\r\n";
+                    seriesTag += "seriesOptions[" + i + "] = { name: '" + sName.Replace("\\", "\\\\").Replace("'", "\\'") + "', data: [" + dataContent + "],type:'spline'};\r\n";
                     i++;
                 }
                 // The subtitle spans the earliest to the latest reading across all series.
@@ -92,9 +92,8 @@ namespace MultiGas.UserControls
                 // control.
                 sContent = sContent.Replace("sourceWidth: 1800,", "sourceWidth: " + this.Width.ToString() + ",");
                 sContent = sContent.Replace("sourceHeight: 600,", "sourceHeight: " + this.Height.ToString() + ",");
-                var sw = new StreamWriter(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "html", "historyChart_temp.html"), false, Encoding.UTF8);
-                sw.Write(sContent);
-                sw.Close();
+                using (var sw = new StreamWriter(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "html", "historyChart_temp.html"), false, Encoding.UTF8))
+                    sw.Write(sContent);
                 webbrowser.Navigate(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "html", "historyChart_temp.html"));
             }
             catch (Exception e) { AppLog.Write("CruveCtrl," + e.Message); }

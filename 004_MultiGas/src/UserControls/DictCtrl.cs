@@ -46,11 +46,13 @@ namespace MultiGas.UserControls
                 {
                     if (txtDictValue.Visible)
                     {
-                        // The row is ticked for writing only when the incoming text differs, e.g.
-                        // shown "10" and incoming "12" ticks it; an equal value leaves the tick as
-                        // it was.
-                        if (txtDictValue.Text != value.DictValue) chkWriteDict.Checked = true;
-                        txtDictValue.Text = value.DictValue;
+                        // The incoming value is shown as Load formats it, and the row is ticked for
+                        // writing only when the shown text changes, e.g. shown "10" and incoming
+                        // "12" ticks it; an equal value leaves the tick as it was.
+                        string sText = txtDictValue.Text;
+                        dictItem.DictValue = value.DictValue;
+                        DictCtrl_Load(null, null);
+                        if (txtDictValue.Text != sText) chkWriteDict.Checked = true;
                     }
                     else
                     {
@@ -75,9 +77,9 @@ namespace MultiGas.UserControls
                 else
                 {
                     // SelectedItem is a TVItem, so its Value (the stored value, not the display
-                    // Text) is written back.
+                    // Text) is written back; with nothing selected the value stays as it was.
                     var cc = cbbDictValue.SelectedItem as TVItem;
-                    dictItem.DictValue = cc.Value;
+                    if (cc != null) dictItem.DictValue = cc.Value;
                 }
 
                 return dictItem;

@@ -1,8 +1,8 @@
 /*
  * Shared busy overlay. Holder names the container to cover; ShowSplash disables every child of
  * that container, adds the overlay on top and keeps it centred. HideSplash re-enables the children
- * and removes the overlay. Holder must be set first, since without a holder both calls do nothing,
- * and errors while showing are swallowed.
+ * it disabled and removes the overlay. Holder must be set first, since without a holder both calls
+ * do nothing, and errors while showing are swallowed.
  */
 using MultiGas.Common;
 using System;
@@ -36,6 +36,8 @@ namespace MultiGas.UserControls
         }
 
         private Control _Holder;
+        //ShowSplash禁用的控件
+        private List<Control> disabledControls = new List<Control>();
         public Control Holder
         {
             set
@@ -59,6 +61,7 @@ namespace MultiGas.UserControls
                     {
                         try
                         {
+                            if (control.Enabled) disabledControls.Add(control);
                             control.Enabled = false;
                         }
                         catch (Exception ex)
@@ -90,12 +93,13 @@ namespace MultiGas.UserControls
             if (_Holder != null)
             {
 
-                // Enables every child still in the holder before detaching the handler and
+                // Enables the children that ShowSplash disabled before detaching the handler and
                 // removing the overlay.
-                foreach (Control control in _Holder.Controls)
+                foreach (Control control in disabledControls)
                 {
                     control.Enabled = true;
                 }
+                disabledControls.Clear();
                 _Holder.SizeChanged -= Holder_SizeChanged;
                 _Holder.Controls.Remove(this);
                 this.Visible = false;

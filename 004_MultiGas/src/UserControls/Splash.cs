@@ -25,6 +25,8 @@ namespace MultiGas.UserControls
         }
 
         private Control _Holder = null;
+        //ShowSplash禁用的控件
+        private List<Control> disabledControls = new List<Control>();
 
         /// <summary>
         /// Centers the overlay at once. The value must not be null, because Holder_SizeChanged
@@ -53,6 +55,7 @@ namespace MultiGas.UserControls
                 // enabled.
                 foreach (Control c in _Holder.Controls)
                 {
+                    if (c.Enabled) disabledControls.Add(c);
                     c.Enabled = false;
                 }
                 // Removing before adding keeps exactly one handler attached when ShowSplash is
@@ -71,11 +74,12 @@ namespace MultiGas.UserControls
         {
             if (_Holder != null)
             {
-                // Enables every child, whatever its state was before ShowSplash.
-                foreach (Control c in _Holder.Controls)
+                // Enables only the children that ShowSplash disabled.
+                foreach (Control c in disabledControls)
                 {
                     c.Enabled = true;
                 }
+                disabledControls.Clear();
                 _Holder.SizeChanged -= new EventHandler(Holder_SizeChanged);
                 _Holder.Controls.Remove(this);
                 this.Visible = false;
