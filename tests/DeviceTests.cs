@@ -43,12 +43,15 @@ namespace MultiGas.Tests
         public void EveryReplyQueuedFromManyThreadsIsHandedOn()
         {
             int count = 0;
-            DeviceManager.OnReceiveAckDataHandler handler = data => Interlocked.Increment(ref count);
+            DeviceManager.OnReceiveAckDataHandler handler = data => { if (data.SuccessDictIds.Contains(0x0102)) Interlocked.Increment(ref count); };
             DeviceManager.Instance.OnReceiveAckData += handler;
             try
             {
                 var packet = new byte[65];
                 packet[3] = 0x21;
+                packet[4] = 1;
+                packet[5] = 0x01;
+                packet[6] = 0x02;
                 Parallel.For(0, 20000, i => DataQueue.Instance.Enqueue(packet));
                 Assert.True(SpinWait.SpinUntil(() => count == 20000, 5000), count.ToString());
             }
