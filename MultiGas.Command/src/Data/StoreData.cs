@@ -1,40 +1,31 @@
+using MultiGas.Command.Model;
 using System;
 using System.Collections.Generic;
-using MultiGas.Command.Model;
 
 namespace MultiGas.Command.Data
 {
-    public class StoreData : IData
+    /// <summary>
+    /// List of stored measurement records decoded from one reply.
+    /// </summary>
+    public class StoreData :IData
     {
         public List<StoreDataItem> dataItems { get; set; } = new List<StoreDataItem>();
 
         public StoreData(byte[] data)
         {
-            if (data != null && data.Length > 3)
+            byte[] bytes = new byte[16];
+            int start = 3;
+            // Records are 16 bytes from offset 3; the strict bound skips a final record that
+            // exactly ends the buffer.
+            while(start + 16 < data.Length)
             {
-                byte len = data[3];
-                if (len <= 0)
-                    return;
-                int index =4;
-                for (int i = 0; i < len; i++)
-                {
-                    if (index + 1 >= data.Length)
-                        break;
-                    byte byteLen = data[index+1]; 
-                    byte[] value = new byte[byteLen+2];
-                    if (index + value.Length > data.Length)
-                        break;
-                    Array.Copy(data, index , value, 0, value.Length);
-                    var item = StoreDataItem.Create(value,out List<StoreDataItem> virtualItem);
-                    if (item != null)
-                    {
-                        dataItems.Add(item);
-                        if (virtualItem != null && virtualItem.Count > 0)
-                            dataItems.AddRange(virtualItem);
-                    }
-                    index += value.Length;
-                }
-
+                // The buffer is reused, but Create copies out every field it keeps, so items stay
+                // independent.
+                Array.Copy(data, start, bytes, 0, bytes.Length);
+                var storeDataItem = StoreDataItem.Create(bytes);
+                if (storeDataItem != null)
+                    dataItems.Add(storeDataItem);
+                start += 16;
             }
         }
     }
