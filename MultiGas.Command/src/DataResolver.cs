@@ -18,7 +18,7 @@ namespace MultiGas.Command
             Array.Copy(data, 1, rData, 0, rData.Length);
 
             //指令功能类型
-            byte funcType = (byte)rData[2];
+            byte funcType = rData[2];
 
             //报文解释
             switch (funcType)

@@ -113,9 +113,9 @@ namespace UsbHid
         /// <param name="deviceList"></param>
         public void GetHidDeviceList(ref List<string> deviceList)
         {
-            var deviceit = HidDevices.Enumerate();
+            var devices = HidDevices.Enumerate();
             // Lists every HID device, not only matching IDs, and appends to the existing list.
-            deviceList.AddRange(deviceit.Select(d => d.DevicePath).ToList());
+            deviceList.AddRange(devices.Select(d => d.DevicePath).ToList());
         }
         /// <summary>
         /// send message to hid device

@@ -11,8 +11,7 @@ namespace MultiGas.Command.Data
         {
             try
             {
-                byte len = data[3];
-                int count = len;
+                int count = data[3];
                 for (int i = 0; i < count; i++)
                 {
                     byte[] bytes = new byte[] { data[3 + 2 * i + 2], data[3 + 2 * i + 1] };

@@ -22,15 +22,15 @@ namespace MultiGas.Command.Data
             byte[] productTypeLen = BitConverter.GetBytes(productTypeArray.Length);
             byte[] createTime = BitConverter.GetBytes((DateTime.Now - new DateTime(1970, 1, 1)).TotalSeconds);
             byte[] configItemLen = BitConverter.GetBytes(ConfigItems.Count);
-            List<byte> cc = new List<byte>();
-            cc.AddRange(productTypeLen);
-            cc.AddRange(productTypeArray);
-            cc.AddRange(createTime);
-            cc.AddRange(configItemLen);
+            List<byte> result = new List<byte>();
+            result.AddRange(productTypeLen);
+            result.AddRange(productTypeArray);
+            result.AddRange(createTime);
+            result.AddRange(configItemLen);
             foreach (var item in ConfigItems)
-                cc.AddRange(item.ToByteList());
-            cc.AppendMd5();
-            return cc.ToArray();
+                result.AddRange(item.ToByteList());
+            result.AppendMd5();
+            return result.ToArray();
         }
 
         public static bool Deserialize(byte[] data,out ConfigInfo configInfo)

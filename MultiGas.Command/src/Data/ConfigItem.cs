@@ -51,23 +51,23 @@ namespace MultiGas.Command.Data
             byte[] FactorNameLenBytes = BitConverter.GetBytes(FactorNameByte.Length);
             byte[] FactorUnitByte = Encoding.UTF8.GetBytes(FactorUnit);
             byte[] FactorUnitLenBytes = BitConverter.GetBytes(FactorUnitByte.Length);
-            List<byte> cccc = new List<byte>();
-            cccc.AddRange(nodeIdByte);
-            cccc.Add(AnalogType);
-            cccc.AddRange(FactorNameLenBytes);
-            cccc.AddRange(FactorNameByte);
-            cccc.AddRange(FactorUnitLenBytes);
-            cccc.AddRange(FactorUnitByte);
+            List<byte> itemBytes = new List<byte>();
+            itemBytes.AddRange(nodeIdByte);
+            itemBytes.Add(AnalogType);
+            itemBytes.AddRange(FactorNameLenBytes);
+            itemBytes.AddRange(FactorNameByte);
+            itemBytes.AddRange(FactorUnitLenBytes);
+            itemBytes.AddRange(FactorUnitByte);
             byte[] ScriptByte = Encoding.UTF8.GetBytes(Script);
-            cccc.AddRange(BitConverter.GetBytes(ReferNodeId));
-            cccc.Add(ReferAnalogType);
-            cccc.AddRange(BitConverter.GetBytes(ScriptByte.Length));
-            cccc.AddRange(ScriptByte);
-            byte[] configItemLen = BitConverter.GetBytes(cccc.Count);
-            List<byte> caonima = new List<byte>();
-            caonima.AddRange(configItemLen);
-            caonima.AddRange(cccc);
-            return caonima;
+            itemBytes.AddRange(BitConverter.GetBytes(ReferNodeId));
+            itemBytes.Add(ReferAnalogType);
+            itemBytes.AddRange(BitConverter.GetBytes(ScriptByte.Length));
+            itemBytes.AddRange(ScriptByte);
+            byte[] configItemLen = BitConverter.GetBytes(itemBytes.Count);
+            List<byte> result = new List<byte>();
+            result.AddRange(configItemLen);
+            result.AddRange(itemBytes);
+            return result;
         }
 
         public static ConfigItem From(byte[] data,ref int idx)

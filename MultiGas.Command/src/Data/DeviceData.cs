@@ -36,14 +36,14 @@ namespace MultiGas.Command.Data
                     }
                     else
                     {
-                        var resulr = ApiConfigItem.Query(typeStr);
-                        if (resulr.Code == 1000)
+                        var apiResult = ApiConfigItem.Query(typeStr);
+                        if (apiResult.Code == 1000)
                         {
                             ConfigInfo configInfo;
-                            if (ConfigInfo.Deserialize(resulr.Data.Value, out configInfo))
+                            if (ConfigInfo.Deserialize(apiResult.Data.Value, out configInfo))
                             {
                                 DeviceConfigItem = configInfo.ConfigItems;
-                                File.WriteAllBytes(path,resulr.Data.Value.ToHexBytes());
+                                File.WriteAllBytes(path,apiResult.Data.Value.ToHexBytes());
                             }
                         }
                     }

@@ -9,7 +9,6 @@ namespace MultiGas.Command.Model
     public partial class DictItemManager
     {
         public static int versionHardware = 0;
-        #region private
         public List<ExtInfo> ExtInfo { get; set; }
 
         public string[] ReadOnlyDictId
@@ -18,10 +17,10 @@ namespace MultiGas.Command.Model
             {
                 if(ExtInfo!=null)
                 {
-                    var o = ExtInfo.Find(e => e.Type.ToLower() == "readonlydicts");
-                    if (o != null && o.Config.ContainsKey("dictIds") && !string.IsNullOrEmpty(o.Config["dictIds"]))
+                    var readOnlyInfo = ExtInfo.Find(e => e.Type.ToLower() == "readonlydicts");
+                    if (readOnlyInfo != null && readOnlyInfo.Config.ContainsKey("dictIds") && !string.IsNullOrEmpty(readOnlyInfo.Config["dictIds"]))
                     {
-                        return o.Config["dictIds"].Split(new char[] { ',' });
+                        return readOnlyInfo.Config["dictIds"].Split(new char[] { ',' });
                     }
                         
                 }
@@ -35,17 +34,16 @@ namespace MultiGas.Command.Model
             {
                 if (ExtInfo != null)
                 {
-                    var o = ExtInfo.FindAll(e => e.Type.ToLower() == "format_dict");
-                    if (o != null&&o.Count>0)
+                    var formatInfos = ExtInfo.FindAll(e => e.Type.ToLower() == "format_dict");
+                    if (formatInfos != null&&formatInfos.Count>0)
                     {
-                        return o.Select(x => x.Config).ToList();
+                        return formatInfos.Select(x => x.Config).ToList();
                     }
 
                 }
                 return null;
             }
         }
-        #endregion
 
         public List<short> DictIds => _dict.Select(d => d.Key).ToList();
         public void InitFromDeviceConfig(DeviceConfig config)
@@ -56,10 +54,10 @@ namespace MultiGas.Command.Model
                 int idx = 1;
                 foreach (var item in config.DictConfig)
                 {
-                    var tmp = item.ToDictItem(idx);
-                    if (tmp != null)
+                    var dictItem = item.ToDictItem(idx);
+                    if (dictItem != null)
                     {
-                        _dict.Add((short)item.DictId, tmp);
+                        _dict.Add((short)item.DictId, dictItem);
                         idx++;
                     }
                 }

@@ -203,7 +203,7 @@ namespace MultiGas.Command.Model
                     else index += 3 + dlen;
                 }
             }
-            catch (Exception exp)
+            catch (Exception)
             {
                 
             }
@@ -229,7 +229,7 @@ namespace MultiGas.Command.Model
                     if (!_dict.ContainsKey(data.DictId))
                         continue;
                     //检查字典中是否包含指定的字典  指定了字典id后 从字典中找到相应的字典项目 再设置字典的值 
-                    var item = this[(data.DictId)].Clone();
+                    var item = this[data.DictId];
 
                     // DataType and the other metadata come from the registry. Only the value is
                     // taken from the caller's item.

@@ -98,20 +98,20 @@ namespace MultiGas.Command.Model
                     }
                     break;
                 case 10:
-                    string str2 = string.Empty;
+                    string text = string.Empty;
                     if (byteLen - idx - 2 > 0)
                     {
                         byte[] sdata = new byte[byteLen - idx - 2];
                         Array.Copy(data, 4, sdata, 0, sdata.Length);
                         try
                         {
-                            str2 = Encoding.GetEncoding("GB2312").GetString(sdata);
+                            text = Encoding.GetEncoding("GB2312").GetString(sdata);
                         }
                         catch (Exception ex)
                         {
                         }
                     }
-                    item.DataValue2 = item.DataValue1 = str2;
+                    item.DataValue2 = item.DataValue1 = text;
                     break;
                 case 11:
                     if (byteLen - idx - 2 >= 9)
@@ -127,7 +127,7 @@ namespace MultiGas.Command.Model
             }
             if (DeviceData.DeviceConfigItem != null && DeviceData.DeviceConfigItem.Any(d => d.ReferNodeId == item.DeviceId))
             {
-                var tmp = virtualItem ?? new List<StoreDataItem>();
+                var derivedItems = virtualItem ?? new List<StoreDataItem>();
                 var items = DeviceData.DeviceConfigItem.FindAll(d => d.ReferNodeId == item.DeviceId);
                 items.ForEach(d  =>
                 {
@@ -138,7 +138,7 @@ namespace MultiGas.Command.Model
                         var result=TORVEVEX.ChannelConfig.LuaExecutorManager.Instance[d.Script].Exec("ScriptFunc",out outArg, out error, float.Parse(d.ReferAnalogType == 1 ? item.DataValue1 : item.DataValue2));
                         if (result)
                         {
-                            tmp.Add(new StoreDataItem() { DeviceId = d.NodeId, DeviceName = d.FactorName, Unit = d.FactorUnit, DataValue1 = outArg[0].ToString(), TimeStamp = item.TimeStamp });
+                            derivedItems.Add(new StoreDataItem() { DeviceId = d.NodeId, DeviceName = d.FactorName, Unit = d.FactorUnit, DataValue1 = outArg[0].ToString(), TimeStamp = item.TimeStamp });
                         }
                         
                     }
@@ -147,7 +147,7 @@ namespace MultiGas.Command.Model
                     }
                     
                 });
-                virtualItem= tmp;
+                virtualItem= derivedItems;
                 
             }
             return item;

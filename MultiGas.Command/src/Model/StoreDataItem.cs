@@ -94,9 +94,9 @@ namespace MultiGas.Command.Model
             item.RecordType = GetRecordType(recordTypeId);
             item.EventType = GetEventType(recordTypeId);
             // The same byte carries the device type in bits 3:0 and the baud rate id in bits 7:5.
-            var deviceId = data[5];
-            item.DeviceId = GetDeviceId(deviceId);
-            item.BaudRateId = GetBaudRateId(deviceId);
+            var deviceCode = data[5];
+            item.DeviceId = GetDeviceId(deviceCode);
+            item.BaudRateId = GetBaudRateId(deviceCode);
             item.DeviceName = GetDeviceName(item.DeviceId);
             item.BaudRate = GetBaudRat(item.BaudRateId);
 
@@ -129,8 +129,7 @@ namespace MultiGas.Command.Model
             value[1] = data[10];
             value[2] = data[11];
             value[3] = data[12];
-            var valueStr = GetValueByAccuracy(value, item.Accuracy);
-            item.DataValue = valueStr;
+            item.DataValue = GetValueByAccuracy(value, item.Accuracy);
             return item;
         }
 
@@ -139,8 +138,7 @@ namespace MultiGas.Command.Model
         /// </summary>
         public static float GetValueByAccuracy(byte[] data, int accuracy)
         {
-            var value= BitConverter.ToSingle(data, 0);
-            return value;
+            return BitConverter.ToSingle(data, 0);
         }
 
         /// <summary>
