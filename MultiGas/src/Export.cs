@@ -35,15 +35,15 @@ namespace MultiGas
                 }
                 StreamWriter sw = File.CreateText(destFileName);
                 // Header pairs go two per line, tab separated. With 3 pairs: "a:1\tb:2\r\nc:3\t".
-                int n = 0;
+                int pairsInLine = 0;
                 foreach (KeyValuePair<string, string> kv in headers)
                 {
                     sw.Write(kv.Key + ":" + kv.Value);
-                    n++;
-                    if (n >= 2)
+                    pairsInLine++;
+                    if (pairsInLine >= 2)
                     {
                         sw.Write("\r\n");
-                        n = 0;
+                        pairsInLine = 0;
                     }
                     else
                     {
@@ -245,7 +245,7 @@ namespace MultiGas
                             table.AddCell(new PdfPCell(new Phrase(dc.HeaderText, f)));
                         }
                     }
-                    int num = 0;
+                    int rowsInTable = 0;
                     for (int i = 0; i < dgv.Rows.Count; i++)
                     {
                         foreach (System.Windows.Forms.DataGridViewCell dc in dgv.Rows[i].Cells)
@@ -255,16 +255,16 @@ namespace MultiGas
                                 table.AddCell(new PdfPCell(new Phrase(Convert.ToString(dc.Value), f)));
                             }
                         }
-                        num++;
+                        rowsInTable++;
                         // The table is written and cleared every 10,000 grid rows, so it never
                         // holds the whole grid. The column titles were added as ordinary cells, so
                         // they appear only once.
-                        if (num >= 10000)
+                        if (rowsInTable >= 10000)
                         {
                             doc.Add(table);
                             table.DeleteBodyRows();
                             table.SkipFirstHeader = true;
-                            num = 0;
+                            rowsInTable = 0;
                         }
                     }
                     doc.Add(table);

@@ -52,32 +52,32 @@ namespace MultiGas.UserControls
                 var itemMin = list.Min(a => a.RecordTime);
                 var itemMax = list.Max(a => a.RecordTime);
                 string seriesTag = "";
-                var dic = new Dictionary<string, List<StoreDataItem>>();
-                foreach (var tmp in list)
+                var seriesItems = new Dictionary<string, List<StoreDataItem>>();
+                foreach (var item in list)
                 {
                     // Readings share a series when DeviceId, DepositId and ModbusAddr match, e.g.
                     // device 3, deposit 1 and address 5 give the key "3_1_5".
-                    string key = tmp.DeviceId.ToString() + "_" + tmp.DepositId.ToString() + "_" + tmp.ModbusAddr;
-                    if (dic.ContainsKey(key))
-                        dic[key].Add(tmp);
+                    string key = item.DeviceId.ToString() + "_" + item.DepositId.ToString() + "_" + item.ModbusAddr;
+                    if (seriesItems.ContainsKey(key))
+                        seriesItems[key].Add(item);
                     else
-                        dic.Add(key, new List<StoreDataItem> { tmp });
+                        seriesItems.Add(key, new List<StoreDataItem> { item });
                 }
                 int i = 0;
-                foreach (var tmp in dic)
+                foreach (var series in seriesItems)
                 {
-                    string sName = tmp.Value.FirstOrDefault().DepositName + MutiLanManager.Instance[" 地址-"] + tmp.Value.FirstOrDefault().ModbusAddr;
+                    string sName = series.Value.FirstOrDefault().DepositName + MutiLanManager.Instance[" 地址-"] + series.Value.FirstOrDefault().ModbusAddr;
                     string dataContent = "";
                     // Sorted by time so each line is drawn from left to right.
-                    tmp.Value.Sort((a, b) => a.RecordTime.CompareTo(b.RecordTime));
+                    series.Value.Sort((a, b) => a.RecordTime.CompareTo(b.RecordTime));
                     
-                    foreach (var aa in tmp.Value)
+                    foreach (var item in series.Value)
                     {
                         // Milliseconds since 1970-01-01 of the UTC time plus eight hours:
                         // 621355968000000000 is the tick count of that date and one millisecond is
                         // 10000 ticks, e.g. a reading at 1970-01-01 00:00 UTC gives 28800000.
-                        string dateTime = ((aa.RecordTime.ToUniversalTime().AddHours(8).Ticks - 621355968000000000) / 10000).ToString();
-                        dataContent += "[" + dateTime + "," + aa.DataValue.ToString(CultureInfo.InvariantCulture) + "],";
+                        string dateTime = ((item.RecordTime.ToUniversalTime().AddHours(8).Ticks - 621355968000000000) / 10000).ToString();
+                        dataContent += "[" + dateTime + "," + item.DataValue.ToString(CultureInfo.InvariantCulture) + "],";
                     }
                     // Drops the trailing comma so the data array is valid, e.g. "[1,2],[3,4],"
                     // becomes "[1,2],[3,4]".
@@ -96,7 +96,7 @@ namespace MultiGas.UserControls
                     sw.Write(sContent);
                 webbrowser.Navigate(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "html", "historyChart_temp.html"));
             }
-            catch (Exception e) { AppLog.Write("CruveCtrl," + e.Message); }
+            catch (Exception e) { AppLog.Write("CurveCtrl," + e.Message); }
         }
     }
 }

@@ -25,7 +25,7 @@ namespace MultiGas.UserControls
         private DictItem dictItem;
         /// <summary>
         /// Only stores the item; the description, value text and choices are filled in later by
-        /// DictctCtrl_Load.
+        /// DictCtrl_Load.
         /// </summary>
         public DictCtrl(DictItem item)
         {
@@ -60,8 +60,8 @@ namespace MultiGas.UserControls
                         // real change of choice; when no choice has a Value equal to the incoming
                         // value, the selection and the tick stay unchanged.
                         int iIndex = cbbDictValue.SelectedIndex;
-                        TVItem tv = cbbDictValue.Items.Cast<TVItem>().ToList().Find(a => a.Value == value.DictValue);
-                        if (tv != null) cbbDictValue.SelectedItem = tv;
+                        TVItem choice = cbbDictValue.Items.Cast<TVItem>().ToList().Find(a => a.Value == value.DictValue);
+                        if (choice != null) cbbDictValue.SelectedItem = choice;
                         if (iIndex != cbbDictValue.SelectedIndex) chkWriteDict.Checked = true;
                     }
                 }
@@ -78,8 +78,8 @@ namespace MultiGas.UserControls
                 {
                     // SelectedItem is a TVItem, so its Value (the stored value, not the display
                     // Text) is written back; with nothing selected the value stays as it was.
-                    var cc = cbbDictValue.SelectedItem as TVItem;
-                    if (cc != null) dictItem.DictValue = cc.Value;
+                    var choice = cbbDictValue.SelectedItem as TVItem;
+                    if (choice != null) dictItem.DictValue = choice.Value;
                 }
 
                 return dictItem;
@@ -104,8 +104,8 @@ namespace MultiGas.UserControls
             // gives "V1.2.3"; a value shorter than three characters throws here.
             if (dictItem.DictId == 5003 || dictItem.DictId == 5004)
             {
-                var aa = dictItem.DictValue.ToCharArray();
-                txtDictValue.Text = $"V{aa[0]}.{aa[1]}.{aa[2]}";
+                var versionChars = dictItem.DictValue.ToCharArray();
+                txtDictValue.Text = $"V{versionChars[0]}.{versionChars[1]}.{versionChars[2]}";
             }
             else if (dictItem.DictId == 5017)
             {
@@ -200,14 +200,14 @@ namespace MultiGas.UserControls
             {
                 txtDictValue.Visible = false;
                 cbbDictValue.Visible = true;
-                foreach (var ss in dictItem.ValueDescription.Keys)
+                foreach (var text in dictItem.ValueDescription.Keys)
                 {
-                    cbbDictValue.Items.Add(new TVItem { Text = ss, Value = dictItem.ValueDescription[ss] });
+                    cbbDictValue.Items.Add(new TVItem { Text = text, Value = dictItem.ValueDescription[text] });
                 }
                 // Preselects the choice whose stored value equals the current DictValue; if none
                 // matches, nothing is selected.
-                TVItem tv = cbbDictValue.Items.Cast<TVItem>().ToList().Find(a => a.Value == dictItem.DictValue);
-                if (tv != null) cbbDictValue.SelectedItem = tv;
+                TVItem choice = cbbDictValue.Items.Cast<TVItem>().ToList().Find(a => a.Value == dictItem.DictValue);
+                if (choice != null) cbbDictValue.SelectedItem = choice;
             }
         }
         /// <summary>
